@@ -196,9 +196,7 @@ public class MoveCarMotor : MonoBehaviour {
 	}
 	
 	public virtual void testaChao(){
-		// || stops at the first wheel found on grass, so the wheels after it keep last step's
-		// friction.
-		if(testaEhGrama(rearWheel1) || testaEhGrama(rearWheel2) || testaEhGrama(frontWheel1) || testaEhGrama(frontWheel2)){
+		if(testaEhGrama(rearWheel1) | testaEhGrama(rearWheel2) | testaEhGrama(frontWheel1) | testaEhGrama(frontWheel2)){
 			if(getVel() != 0){
 				if(!derrapaSom.isPlaying)
 					derrapaSom.Play();
