@@ -374,13 +374,24 @@ namespace UnityEngine
 	{
 		public static string arquivo = "PlayerPrefs.txt";
 
+		private static string lido;
+
+		private static Dictionary<string, string> valores;
+
+		/// <summary>
+		/// The file's keys, read once for each file that arquivo names.
+		/// </summary>
 		private static Dictionary<string, string> le()
 		{
-			Dictionary<string, string> valores = new Dictionary<string, string>();
-			foreach (string linha in File.Exists(arquivo) ? File.ReadAllLines(arquivo) : new string[0])
+			if (lido != arquivo)
 			{
-				string[] partes = linha.Split('\t', 2);
-				valores[partes[0]] = partes[1];
+				lido = arquivo;
+				valores = new Dictionary<string, string>();
+				foreach (string linha in File.Exists(arquivo) ? File.ReadAllLines(arquivo) : new string[0])
+				{
+					string[] partes = linha.Split('\t', 2);
+					valores[partes[0]] = partes[1];
+				}
 			}
 			return valores;
 		}
@@ -400,8 +411,7 @@ namespace UnityEngine
 
 		public static void SetString(string key, string value)
 		{
-			Dictionary<string, string> valores = le();
-			valores[key] = value;
+			le()[key] = value;
 			File.WriteAllLines(arquivo, valores.Select(par => par.Key + "\t" + par.Value));
 		}
 

@@ -151,7 +151,10 @@ public class CarrosTests : Cenas
 		corrida();
 		jogo.quadro("speed=30");
 		Assert.Equal(0.5f, jogo.carro.transform.audio.pitch);
-		Assert.All(Jogo.malhas, nome => objeto(nome).localEulerAngles = new Vector3());
+		foreach (string nome in Jogo.malhas)
+		{
+			objeto(nome).localEulerAngles = new Vector3();
+		}
 		roda("frontWheel1").rpm = 100f;
 		roda("frontWheel2").rpm = 50f;
 		roda("rearWheel1").rpm = 10f;
