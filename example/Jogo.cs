@@ -163,8 +163,8 @@ public class Jogo
 	}
 
 	/// <summary>
-	/// One frame: this line's input, then FixedUpdate, Update, LateUpdate and OnGUI; gives what the
-	/// player sees.
+	/// One frame: this line's input, then FixedUpdate once a physics step (one unless the line says
+	/// passos=N), Update, LateUpdate and OnGUI; gives what the player sees.
 	/// </summary>
 	public string quadro(string linha)
 	{
@@ -174,6 +174,7 @@ public class Jogo
 		Input.tocando = false;
 		Input.tocou = false;
 		Physics.colliderTocado = null;
+		int passos = 1;
 		foreach (string token in linha.Split(' ', StringSplitOptions.RemoveEmptyEntries))
 		{
 			string[] partes = token.Split('=');
@@ -205,6 +206,9 @@ public class Jogo
 			case "ground":
 				chao(valor);
 				break;
+			case "passos":
+				passos = int.Parse(valor);
+				break;
 			case "speed":
 				velocidade = numero(valor);
 				// Wheels of 0.5 radius: rpm = speed / (2 * pi * 0.5) * 60.
@@ -223,7 +227,10 @@ public class Jogo
 			carro.transform.rigidbody.velocity = carro.transform.forward * velocidade;
 			carro.transform.rigidbody.forca = new Vector3();
 		}
-		envia("FixedUpdate");
+		for (int passo = 0; passo < passos; passo++)
+		{
+			envia("FixedUpdate");
+		}
 		envia("Update");
 		envia("LateUpdate");
 		GUI.textos.Clear();

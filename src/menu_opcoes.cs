@@ -75,7 +75,7 @@ public class menu_opcoes : MonoBehaviour
 		}
 	}
 
-	public virtual void FixedUpdate()
+	public virtual void Update()
 	{
 		// Inverting flips the sign of every live reading, so the preview moves the way the game
 		// will steer.
@@ -93,8 +93,8 @@ public class menu_opcoes : MonoBehaviour
 		Vector3 posicaoZ = opcao_quadrado_z.transform.position;
 		posicaoZ.x = 0.9f + 0.9f * Input.acceleration.z * (float)sentido;
 		opcao_quadrado_z.transform.position = posicaoZ;
-		// Readings update every physics step; taps are handled only on the frame the button goes
-		// down.
+		// Readings update every frame; taps are handled only on the frame the button goes down, once,
+		// as this runs once a frame whatever the physics steps.
 		if (!Input.GetMouseButtonDown(0))
 		{
 			return;

@@ -37,9 +37,11 @@ public class MenuTests : Cenas
 		Assert.Equal("opcao_eixo_y,opcao_inverter", marcadas());
 		jogo.quadro("tilt=0.5,-1,0");
 		Assert.Equal(new float[3] { 0.45f, 1.8f, 0.9f }, barras());
-		jogo.quadro("click=opcao_inverter");
-		jogo.quadro("click=opcao_inverter");
-		jogo.quadro("click=botao_ok");
+		jogo.quadro("click=opcao_inverter passos=2");
+		Assert.Equal("opcao_eixo_y", marcadas());
+		jogo.quadro("click=opcao_inverter passos=0");
+		Assert.Equal("opcao_eixo_y,opcao_inverter", marcadas());
+		jogo.quadro("click=botao_ok passos=0");
 		Assert.Equal("y", PlayerPrefs.GetString("rotacao_eixo"));
 		Assert.Equal(1, PlayerPrefs.GetInt("rotacao_inverter"));
 		Assert.Equal("menu_dados_jogador", Application.nivelPedido);
