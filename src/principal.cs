@@ -47,56 +47,50 @@ public class principal : MonoBehaviour
 		pista.carregaPista(objPista, nomesPistas[nPista]);
 		// Each car is a child of objPista found by name; a renamed child makes FindChild return
 		// null here.
-		Transform transform = (objPista.transform.FindChild("carroBot1") as Transform);
-		transform.localPosition = pista.Posicao[1];
-		int iniDir = pista.iniDir;
-		Quaternion localRotation = transform.localRotation;
+		Transform carroBot1 = objPista.transform.FindChild("carroBot1");
+		carroBot1.localPosition = pista.Posicao[1];
+		Quaternion localRotation = carroBot1.localRotation;
 		Vector3 eulerAngles = localRotation.eulerAngles;
 		// Only yaw is replaced, so every car faces the track's start direction and keeps its pitch
 		// and roll.
-		eulerAngles.y = iniDir;
+		eulerAngles.y = pista.iniDir;
 		localRotation.eulerAngles = eulerAngles;
-		transform.localRotation = localRotation;
-		Transform transform2 = (objPista.transform.FindChild("carroBot2") as Transform);
-		transform2.localPosition = pista.Posicao[2];
-		int iniDir2 = pista.iniDir;
-		Quaternion localRotation2 = transform2.localRotation;
+		carroBot1.localRotation = localRotation;
+		Transform carroBot2 = objPista.transform.FindChild("carroBot2");
+		carroBot2.localPosition = pista.Posicao[2];
+		Quaternion localRotation2 = carroBot2.localRotation;
 		Vector3 eulerAngles2 = localRotation2.eulerAngles;
-		eulerAngles2.y = iniDir2;
+		eulerAngles2.y = pista.iniDir;
 		localRotation2.eulerAngles = eulerAngles2;
-		transform2.localRotation = localRotation2;
-		Transform transform3 = (objPista.transform.FindChild("carroBot3") as Transform);
-		transform3.localPosition = pista.Posicao[3];
-		int iniDir3 = pista.iniDir;
-		Quaternion localRotation3 = transform3.localRotation;
+		carroBot2.localRotation = localRotation2;
+		Transform carroBot3 = objPista.transform.FindChild("carroBot3");
+		carroBot3.localPosition = pista.Posicao[3];
+		Quaternion localRotation3 = carroBot3.localRotation;
 		Vector3 eulerAngles3 = localRotation3.eulerAngles;
-		eulerAngles3.y = iniDir3;
+		eulerAngles3.y = pista.iniDir;
 		localRotation3.eulerAngles = eulerAngles3;
-		transform3.localRotation = localRotation3;
-		Transform transform4 = (objPista.transform.FindChild("carroBot4") as Transform);
-		transform4.localPosition = pista.Posicao[4];
-		int iniDir4 = pista.iniDir;
-		Quaternion localRotation4 = transform4.localRotation;
+		carroBot3.localRotation = localRotation3;
+		Transform carroBot4 = objPista.transform.FindChild("carroBot4");
+		carroBot4.localPosition = pista.Posicao[4];
+		Quaternion localRotation4 = carroBot4.localRotation;
 		Vector3 eulerAngles4 = localRotation4.eulerAngles;
-		eulerAngles4.y = iniDir4;
+		eulerAngles4.y = pista.iniDir;
 		localRotation4.eulerAngles = eulerAngles4;
-		transform4.localRotation = localRotation4;
-		Transform transform5 = (objPista.transform.FindChild("carroBot5") as Transform);
-		transform5.localPosition = pista.Posicao[5];
-		int iniDir5 = pista.iniDir;
-		Quaternion localRotation5 = transform5.localRotation;
+		carroBot4.localRotation = localRotation4;
+		Transform carroBot5 = objPista.transform.FindChild("carroBot5");
+		carroBot5.localPosition = pista.Posicao[5];
+		Quaternion localRotation5 = carroBot5.localRotation;
 		Vector3 eulerAngles5 = localRotation5.eulerAngles;
-		eulerAngles5.y = iniDir5;
+		eulerAngles5.y = pista.iniDir;
 		localRotation5.eulerAngles = eulerAngles5;
-		transform5.localRotation = localRotation5;
-		Transform transform6 = (objPista.transform.FindChild("carroPrincipal") as Transform);
-		transform6.localPosition = pista.Posicao[6];
-		int iniDir6 = pista.iniDir;
-		Quaternion localRotation6 = transform6.localRotation;
+		carroBot5.localRotation = localRotation5;
+		Transform carroPrincipal = objPista.transform.FindChild("carroPrincipal");
+		carroPrincipal.localPosition = pista.Posicao[6];
+		Quaternion localRotation6 = carroPrincipal.localRotation;
 		Vector3 eulerAngles6 = localRotation6.eulerAngles;
-		eulerAngles6.y = iniDir6;
+		eulerAngles6.y = pista.iniDir;
 		localRotation6.eulerAngles = eulerAngles6;
-		transform6.localRotation = localRotation6;
+		carroPrincipal.localRotation = localRotation6;
 	}
 
 	public virtual void lePreferenciaCor()
@@ -116,11 +110,8 @@ public class principal : MonoBehaviour
 		Color color = carro.GetColor("_Color");
 		// ToString uses the current culture, so a comma decimal separator may not parse back the
 		// same on read.
-		string text = color.r.ToString();
-		string text2 = color.g.ToString();
-		string text3 = color.b.ToString();
-		PlayerPrefs.SetString("cor_carro_principal_R", text);
-		PlayerPrefs.SetString("cor_carro_principal_G", text2);
-		PlayerPrefs.SetString("cor_carro_principal_B", text3);
+		PlayerPrefs.SetString("cor_carro_principal_R", color.r.ToString());
+		PlayerPrefs.SetString("cor_carro_principal_G", color.g.ToString());
+		PlayerPrefs.SetString("cor_carro_principal_B", color.b.ToString());
 	}
 }
