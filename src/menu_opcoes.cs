@@ -80,18 +80,16 @@ public class menu_opcoes : MonoBehaviour
 		// Inverting flips the sign of every live reading, so the preview moves the way the game
 		// will steer.
 		int sentido = ((!opcao_inverter.renderer.enabled) ? 1 : -1);
-		Ray ray = default(Ray);
-		RaycastHit raycastHit = default(RaycastHit);
 		Vector3 posicaoX = opcao_quadrado_x.transform.position;
 		// Maps a reading around 0.9 on x; e.g. acceleration 0.5 gives 0.9 + 0.45 = 1.35, and -1
 		// gives 0.
-		posicaoX.x = 0.9f + 0.9f * Input.acceleration.x * (float)sentido;
+		posicaoX.x = 0.9f + 0.9f * Input.acceleration.x * sentido;
 		opcao_quadrado_x.transform.position = posicaoX;
 		Vector3 posicaoY = opcao_quadrado_y.transform.position;
-		posicaoY.x = 0.9f + 0.9f * Input.acceleration.y * (float)sentido;
+		posicaoY.x = 0.9f + 0.9f * Input.acceleration.y * sentido;
 		opcao_quadrado_y.transform.position = posicaoY;
 		Vector3 posicaoZ = opcao_quadrado_z.transform.position;
-		posicaoZ.x = 0.9f + 0.9f * Input.acceleration.z * (float)sentido;
+		posicaoZ.x = 0.9f + 0.9f * Input.acceleration.z * sentido;
 		opcao_quadrado_z.transform.position = posicaoZ;
 		// Readings update every frame; taps are handled only on the frame the button goes down, once,
 		// as this runs once a frame whatever the physics steps.
@@ -99,8 +97,8 @@ public class menu_opcoes : MonoBehaviour
 		{
 			return;
 		}
-		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		raycastHit = default(RaycastHit);
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		RaycastHit raycastHit;
 		if (!Physics.Raycast(ray, out raycastHit))
 		{
 			return;
