@@ -146,11 +146,11 @@ public class MoveCarMotor : MonoBehaviour {
 		// 45 loads "vel/vel03" and vel 150 loads "vel/vel10".
 		int SpeedGERAL = (vel*20/300);
 		Material mat = Resources.Load("vel/vel" + (SpeedGERAL>=10?"":"0") + SpeedGERAL, typeof(Material)) as Material;
-		Transform velocimetro = Camera.main.transform.Find("velocimetro") as Transform;
+		Transform velocimetro = Camera.main.transform.Find("velocimetro");
 		velocimetro.GetComponent<MeshRenderer>().material = mat;
 		velocimetro.Find("vel").GetComponent<TextMesh>().text = vel.ToString("000");
 
-		Transform mapa = Camera.main.transform.Find("status") as Transform;
+		Transform mapa = Camera.main.transform.Find("status");
 		int VoltaParaTerminar = principal.voltas;
 		int VoltasPercorridas = this.GetComponent<contaVoltas>().voltas;
 		mapa.Find("voltas").GetComponent<TextMesh>().text = string.Empty+VoltasPercorridas+"/"+VoltaParaTerminar;
