@@ -7,13 +7,13 @@ public class SoundCar : MonoBehaviour {
 	
 	public AudioSource engineSound;
 	
-	private object soundPitch;
+	private float soundPitch;
 	
 	void FixedUpdate(){
 		// Pitch rises with speed; 30 units/s gives 0.5 and 60 gives 1.
 		soundPitch = (rigidbody.velocity.magnitude) / 60;
 		if(!engineSound.pitch.Equals(soundPitch))
-			engineSound.pitch = (float)soundPitch;
+			engineSound.pitch = soundPitch;
 	}
 	
 	void OnGUI(){
