@@ -11,7 +11,7 @@ public class pista : MonoBehaviour
 	public static int MAXCAMINHO = 25535;
 
 	[NonSerialized]
-	public static byte[,] PQuads = (byte[,])Array.CreateInstance(typeof(byte), new int[2] { 255, 255 });
+	public static byte[,] PQuads = new byte[255, 255];
 
 	[NonSerialized]
 	public static pistaCaminhoPista[] CaminhoPista = new pistaCaminhoPista[MAXCAMINHO];
